@@ -1,0 +1,63 @@
+using UnityEngine;
+
+public class DataLoader : MonoBehaviour {
+
+	public CraftingRecipe[] recipes;
+
+	string[] strLines;
+	string[] strLine;
+	int k;
+	int t;
+	bool b;
+
+
+	void Awake () {
+	}
+
+	void Update () {
+
+		if (!b) {
+			t++;
+			if (t > 10) {
+				b = true;
+			}
+		}
+
+		if (b) {
+			k++;
+			if (k == 10) {
+				TextAsset txtPot = Resources.Load ("Data/CraftData") as TextAsset;
+				strLines = txtPot.text.Split ('\n');
+				recipes = new CraftingRecipe[strLines.Length]; 
+
+				for (int i = 0; i < recipes.Length; i++) {
+					strLine = strLines [i].Split ('\t');
+				}
+			}
+
+			if (k == 50) {
+				for (int i = 0; i < strLines.Length; i++) {
+					strLine = strLines [i].Split ('\t');
+					recipes [i].ingredients = new CraftingIngredient[(strLine.Length - 1) / 2];
+				}
+			}
+
+			if (k == 100) {
+				for (int i = 0; i < strLines.Length; i++) {
+					strLine = strLines [i].Split ('\t');
+					recipes [i].result = (ItemType)System.Enum.Parse (typeof (ItemType), strLine [0]);
+				}
+			}
+
+			if (k == 200) {
+				for (int j = 0; j < strLines.Length; j++) {
+					strLine = strLines [j].Split ('\t');
+					for (int i = 0; i < (strLine.Length - 1) / 2; i++) {
+						recipes [j].ingredients [i].type = (ItemType)System.Enum.Parse (typeof (ItemType), strLine [i * 2 + 1]);
+						recipes [j].ingredients [i].count = int.Parse (strLine [i * 2 + 2]);
+					}
+				}
+			}
+		}
+	}
+}

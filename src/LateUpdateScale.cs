@@ -1,0 +1,15 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class LateUpdateScale : MonoBehaviour {
+    
+    Scrollbar sb;
+    void Awake() {
+        sb = GetComponent<Scrollbar>();
+    }
+    void Update()
+    {
+        sb.size = 0;
+    }
+
+}
