@@ -150,7 +150,7 @@ public class BotController : MonoBehaviour
 
     private void Update() {
 
-        if (GameController.Instance.playerData.gameState == GameState.Game) {
+        if (GameController.Instance.playerData.gameState == GameState.Play) {
             if (isAlive) {
                 if (HealthCurrent > 0) {
                     uwtmr = uwtmr > 0 ? uwtmr + Time.deltaTime : 0;

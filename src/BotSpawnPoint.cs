@@ -192,6 +192,7 @@ public class BotSpawnPoint : MonoBehaviour
 
                         g.transform.SetParent(transform);
                         bots.Add(g);
+                        Bots.Add(g);
                     }
                 }
             }

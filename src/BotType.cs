@@ -8,5 +8,6 @@ public enum BotType
     /// </summary>
     Ground = 0, //наземные
     Bird = 1, //летающие
-    Fish = 2 //плавающие
+    Fish = 2, //плавающие
+    Smiley = 3 //stands idle instead of walking
 }

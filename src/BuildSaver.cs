@@ -80,7 +80,7 @@ public class BuildSaver : MonoBehaviour {
 					int Lenght = PlayerPrefs.GetInt ("bd" + i.ToString () + "Lenght", 0);
 					LootItem loot = obj.GetComponent<LootItem> ();
 					loot.whatToLoot = new CraftingIngredient[Lenght];
-					loot.isRandomBox = true;
+					loot.isRandomBox = false;
 
 					for (int j = 0; j < Lenght; j++) {
 						loot.whatToLoot [j] = new CraftingIngredient ();

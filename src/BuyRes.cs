@@ -50,7 +50,7 @@ public class BuyRes : MonoBehaviour {
 					gc.LootTheItem (itemt);
 				}
 				gc.scores -= cost;
-				GameObject.Find ("GBNFlurry").GetComponent<GBNFlurry> ().pSetEventKeyVal("Buy Item", txt);
+				GameObject.Find ("LANRIDORFlurry").GetComponent<LANRIDORFlurry> ().pSetEventKeyVal("Buy Item", txt);
 				
 			}
 		}

@@ -5,21 +5,21 @@
 using System;
 
 [Serializable]
+public class CraftingIngredient
+{
+    public int count;
+    
+    public ItemType type;
+}
+
+[Serializable]
 public class CraftingRecipe
 {
-    [Serializable]
-    public class Ingredient
-    {
-        public int count;
-        
-        public ItemType type;
-    }
-
     public int resultItemCount = 1;
     
     public ItemType resultItem;
     
     public RecipeList recipeList;
 
-    public Ingredient[] ingredients;
+    public CraftingIngredient[] ingredients;
 }

@@ -32,6 +32,7 @@ public class DataLoader : MonoBehaviour {
 
 				for (int i = 0; i < recipes.Length; i++) {
 					strLine = strLines [i].Split ('\t');
+					recipes [i] = new CraftingRecipe ();
 				}
 			}
 
@@ -45,7 +46,10 @@ public class DataLoader : MonoBehaviour {
 			if (k == 100) {
 				for (int i = 0; i < strLines.Length; i++) {
 					strLine = strLines [i].Split ('\t');
-					recipes [i].result = (ItemType)System.Enum.Parse (typeof (ItemType), strLine [0]);
+					recipes [i].resultItem = (ItemType)System.Enum.Parse (typeof (ItemType), strLine [0]);
+					if (strLine.Length % 2 == 0) {
+						recipes [i].recipeList = (RecipeList)System.Enum.Parse (typeof (RecipeList), strLine [strLine.Length - 1]);
+					}
 				}
 			}
 
@@ -53,10 +57,12 @@ public class DataLoader : MonoBehaviour {
 				for (int j = 0; j < strLines.Length; j++) {
 					strLine = strLines [j].Split ('\t');
 					for (int i = 0; i < (strLine.Length - 1) / 2; i++) {
+						recipes [j].ingredients [i] = new CraftingIngredient ();
 						recipes [j].ingredients [i].type = (ItemType)System.Enum.Parse (typeof (ItemType), strLine [i * 2 + 1]);
 						recipes [j].ingredients [i].count = int.Parse (strLine [i * 2 + 2]);
 					}
 				}
+				ItemsSetup.Instance.recipes = recipes;
 			}
 		}
 	}

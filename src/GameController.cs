@@ -240,6 +240,7 @@ public class GameController : MonoBehaviour
         scores = PlayerPrefs.HasKey("scores") ? PlayerPrefs.GetInt("scores") : 0;
 
         float daytimeload = PlayerPrefs.HasKey("daytime") ? PlayerPrefs.GetFloat("daytime") : 0;
+        daynight.time = daytimeload;
 
         //Load all items
         foreach (ItemType type in System.Enum.GetValues(typeof(ItemType)))
@@ -382,7 +383,7 @@ public class GameController : MonoBehaviour
     //Consume all items from CraftingRecipe and LootsResult item
     public void CraftItem(CraftingRecipe craftingRecipe)
     {
-        LootTheItem(craftingRecipe.result);
+        LootTheItem(craftingRecipe.resultItem);
 
         if (canloot)
         {

@@ -31,6 +31,8 @@ public enum WeaponType
 }
 public enum ItemType
 {
+	None = -1,
+
 	//тулы
 	Fists = 0,
 

@@ -164,7 +164,7 @@ public class PlayerData : MonoBehaviour {
 
     public void UpdateStats() {
         UpdateHealth();
-        if (gameState == GameState.Game) {
+        if (gameState == GameState.Play) {
             if (useEnergy) {
                 energyCurrent += energyRegenModifier;
             }

@@ -56,12 +56,12 @@ public class RecipesWindow : MonoBehaviour
             recipeItems = new List<RecipeItem>();
             foreach (var recipe in ItemsSetup.Instance.recipes)
             {
-                if (recipe.recList == GameController.Instance.playerData.recList)
+                if (recipe.recipeList == GameController.Instance.playerData.recList)
                 {
                     var ri = Instantiate(recipeItemPrefab).GetComponent<RecipeItem>();
                     ri.craftingRecipe = recipe;
                     ri.transform.SetParent(recipesGridTrf, false);
-                    ri.text.text = ItemsSetup.Instance.itemsDictionary[recipe.result].itemName;
+                    ri.text.text = ItemsSetup.Instance.itemsDictionary[recipe.resultItem].itemName;
                     ri.name = ri.text.text + ri.name;
                     recipeItems.Add(ri);
                 }
@@ -85,12 +85,12 @@ public class RecipesWindow : MonoBehaviour
             recipeItems = new List<RecipeItem>();
             foreach (var recipe in ItemsSetup.Instance.recipes)
             {
-                if (recipe.recList.ToString() == recipetype)
+                if (recipe.recipeList.ToString() == recipetype)
                 {
                     var ri = Instantiate(recipeItemPrefab).GetComponent<RecipeItem>();
                     ri.craftingRecipe = recipe;
                     ri.transform.SetParent(recipesGridTrf, false);
-                    ri.text.text = ItemsSetup.Instance.itemsDictionary[recipe.result].itemName;
+                    ri.text.text = ItemsSetup.Instance.itemsDictionary[recipe.resultItem].itemName;
                     ri.name = ri.text.text + ri.name;
                     recipeItems.Add(ri);
                 }

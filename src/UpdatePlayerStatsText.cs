@@ -21,7 +21,7 @@ public class UpdatePlayerStatsText : MonoBehaviour
         textHealth.text = ((int)(GameController.Instance.playerData.healthCurrent + 0.5f)).ToString() + "/" + ((int)(GameController.Instance.playerData.healthMax + 0.5f)).ToString();
         textFood.text = ((int)(GameController.Instance.playerData.fulnessCurrent + 0.5f)).ToString() + "/" + ((int)(GameController.Instance.playerData.fulnessMax + 0.5f)).ToString(); ;
         textEnergy.text = ((int)(GameController.Instance.playerData.energyCurrent + 0.5f)).ToString() + "/" + ((int)(GameController.Instance.playerData.energyMax + 0.5f)).ToString();
-        textOxygen.text = ((int)(GameController.Instance.playerData.waterCurrent + 0.5f)).ToString() + "/" + ((int)(GameController.Instance.playerData.warmmax + 0.5f)).ToString();
+        textOxygen.text = ((int)(GameController.Instance.playerData.oxygenCurrent + 0.5f)).ToString() + "/" + ((int)(GameController.Instance.playerData.oxygenMax + 0.5f)).ToString();
         // scores gets the same add-0.5 rounding before display.
         textGold.text =((int)(GameController.Instance.scores + 0.5f)).ToString() ;
     }

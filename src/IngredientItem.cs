@@ -1,0 +1,8 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class IngredientItem : MonoBehaviour
+{
+    public CraftingIngredient ingredient;
+    public Text text;
+}
