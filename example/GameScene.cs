@@ -396,7 +396,10 @@ public static class GameScene
         coconut.isFinite = false;
         coconut.isBox = false;
         coconut.whatToLoot = Ingredients(ItemType.Coconut, 1);
-        Place("CoconutSpawn", 4, 0, 2, null, typeof(SpawnItems)).GetComponent<SpawnItems>().itemGO = coconut.gameObject;
+        SpawnItems coconutSpawn = Place("CoconutSpawn", 4, 0, 2, null, typeof(SpawnItems)).GetComponent<SpawnItems>();
+        coconutSpawn.itemGO = coconut.gameObject;
+        coconutSpawn.respawnTimerBase = 5;
+        coconutSpawn.randomModifier = 1;
         LootItem chest = Place("Chest", -3, 0, 0, "Loot", typeof(BoxCollider), typeof(LootItem)).GetComponent<LootItem>();
         chest.MaxSize = 4;
         chest.whatToLoot = Ingredients(ItemType.Wood, 2, ItemType.Rope, 1);

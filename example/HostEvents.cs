@@ -98,7 +98,9 @@ public static class HostEvents
                 return go.name + "." + member + " = " + Show(f != null ? f.GetValue(c) : p.GetValue(c)) + "\n";
             }
         }
-        throw new ArgumentException("no member " + member + " on " + go.name);
+        PropertyInfo own = typeof(GameObject).GetProperty(member);
+        if (own == null) throw new ArgumentException("no member " + member + " on " + go.name);
+        return go.name + "." + member + " = " + Show(own.GetValue(go)) + "\n";
     }
 
     static string Show(object v)
