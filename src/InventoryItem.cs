@@ -37,6 +37,7 @@ public class InventoryItem : MonoBehaviour
                 if (gc.canloot)
                 {
                     Box_pack.Instance.RemoveItem(type);
+                    InventoryHotPanel.Instance.UpdateItemCount(type, InventoryBackpack.Instance.itemsDictionary[type].count);
                 }
                 break;
             case ItemUsingType.Poot: //from the backpack into the box
