@@ -224,6 +224,7 @@ public static class GameScene
         Fishing fishing = tip.GetComponent<Fishing>();
         fishing.fishingRodWeapon = pole;
         fishing.camtr = cam.transform;
+        fishing.tipCollider = tip.GetComponent<BoxCollider>();
 
         // HUD
         GameObject canvas = Make("Canvas", null, typeof(Canvas));

@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.CrossPlatformInput;
@@ -13,7 +14,7 @@ public static class HostEvents
 {
     public static string Run(string line)
     {
-        string[] a = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        string[] a = Regex.Matches(line, "\"([^\"]*)\"|\\S+").Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Value).ToArray();
         if (a.Length == 0 || a[0].StartsWith("#")) return "";
         try
         {
