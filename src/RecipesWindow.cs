@@ -32,7 +32,7 @@ public class RecipesWindow : MonoBehaviour
     public Sprite inActiveSprite;
     public PlayerData pdata;
 
-    private void Start()
+    private void Awake()
     {
         isStarted = true;
     }
