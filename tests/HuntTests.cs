@@ -155,7 +155,7 @@ public class HuntTests
         BotSpawnPoint.Bots.Add(far.gameObject);
         Play.Run("frames 2");
         Assert.True(fish.transform.position.y <= fish.WaterHeight);
-        Assert.Null(GameObject.Find("BotBear(Clone)"));
+        Assert.False(far);
         Assert.DoesNotContain(far.gameObject, BotSpawnPoint.Bots);
     }
 
