@@ -229,20 +229,21 @@ public static class GameScene
         // HUD
         GameObject canvas = Make("Canvas", null, typeof(Canvas));
         Transform ui = canvas.transform;
+        GameObject hud = Make("TopBar", ui);
         GameObject gui = Make("GameGUI", ui);
-        Make("Level", gui.transform, typeof(Text), typeof(TextLevel));
-        Image xpBar = Make<Image>("XPBar", gui.transform);
-        Make("XP", gui.transform, typeof(Text), typeof(TextXP)).GetComponent<TextXP>().ind = xpBar;
-        Make("Scores", gui.transform, typeof(Text), typeof(ScoresText));
-        Make("InventoryCount", gui.transform, typeof(Text), typeof(invenotycount));
-        UpdatePlayerStatsText stats = Make<UpdatePlayerStatsText>("Stats", gui.transform);
+        Make("Level", hud.transform, typeof(Text), typeof(TextLevel));
+        Image xpBar = Make<Image>("XPBar", hud.transform);
+        Make("XP", hud.transform, typeof(Text), typeof(TextXP)).GetComponent<TextXP>().ind = xpBar;
+        Make("Scores", hud.transform, typeof(Text), typeof(ScoresText));
+        Make("InventoryCount", hud.transform, typeof(Text), typeof(invenotycount));
+        UpdatePlayerStatsText stats = Make<UpdatePlayerStatsText>("Stats", hud.transform);
         stats.textHealth = Label("HealthText", stats.transform);
         stats.textFood = Label("FoodText", stats.transform);
         stats.textEnergy = Label("EnergyText", stats.transform);
         stats.textOxygen = Label("OxygenText", stats.transform);
         stats.textGold = Label("GoldText", stats.transform);
-        StatBar barHealth = Bar("HealthBar", gui.transform), barEnergy = Bar("EnergyBar", gui.transform), barFulness = Bar("FoodBar", gui.transform),
-            barOxygen = Bar("OxygenBar", gui.transform), barWater = Bar("WaterBar", gui.transform), barWarm = Bar("WarmBar", gui.transform);
+        StatBar barHealth = Bar("HealthBar", hud.transform), barEnergy = Bar("EnergyBar", hud.transform), barFulness = Bar("FoodBar", hud.transform),
+            barOxygen = Bar("OxygenBar", hud.transform), barWater = Bar("WaterBar", hud.transform), barWarm = Bar("WarmBar", hud.transform);
         LootJournal journal = Make<LootJournal>("Journal", gui.transform);
         Label("JournalText", journal.transform);
         GameObject playing = Make("PlayingPanel", gui.transform);
