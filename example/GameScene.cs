@@ -204,7 +204,6 @@ public static class GameScene
         WeaponController wc = cam.GetComponent<WeaponController>();
         GameObject melee = Make("MeleeTrigger", cam.transform, typeof(BoxCollider), typeof(WeaponTrigger));
         melee.GetComponent<BoxCollider>().enabled = false;
-        melee.GetComponent<BoxCollider>().isTrigger = true;
         melee.GetComponent<WeaponTrigger>().weaponController = wc;
         wc.meleeTrigger = melee.GetComponent<BoxCollider>();
         GameObject weaponsRoot = Make("Weapons", cam.transform);
@@ -220,7 +219,6 @@ public static class GameScene
         wc.weapons = weapons.ToArray();
         Weapon pole = weapons[weapons.Count - 1];
         GameObject tip = Make("RodTip", pole.transform, typeof(BoxCollider), typeof(Fishing));
-        tip.GetComponent<BoxCollider>().isTrigger = true;
         Fishing fishing = tip.GetComponent<Fishing>();
         fishing.fishingRodWeapon = pole;
         fishing.camtr = cam.transform;

@@ -7,7 +7,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
     }
 
     public class BoxCollider : Collider { }
@@ -19,12 +18,9 @@ namespace UnityEngine
     // Integrates its forces and torques into motion each fixed step: no collisions, no gravity.
     public class Rigidbody : Component
     {
-        public float mass = 1;
         public bool useGravity = true;
         public RigidbodyConstraints constraints;
-        public Vector3 velocity;
-        public Vector3 angularVelocity;
-        Vector3 force, torque;
+        Vector3 velocity, angularVelocity, force, torque;
 
         public void AddForce(Vector3 f) { force += f; }
         public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
@@ -33,8 +29,8 @@ namespace UnityEngine
 
         internal void Step(float dt)
         {
-            velocity += force / mass * dt;
-            angularVelocity += torque / mass * dt;
+            velocity += force * dt;
+            angularVelocity += torque * dt;
             force = torque = Vector3.zero;
             transform.position += velocity * dt;
             float w = angularVelocity.magnitude;
@@ -45,7 +41,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point;
-        public float distance;
     }
 
     public static class Physics
@@ -55,16 +50,13 @@ namespace UnityEngine
         {
             hitInfo = new RaycastHit();
             if (direction.y >= 0 || origin.y < 0) return false;
-            float d = origin.y / -direction.y;
-            hitInfo.point = origin + direction * d;
-            hitInfo.distance = d * direction.magnitude;
+            hitInfo.point = origin + direction * (origin.y / -direction.y);
             return true;
         }
     }
 
     public class Renderer : Component
     {
-        public bool enabled = true;
         public bool isVisible { get { return true; } }
     }
 
