@@ -113,6 +113,11 @@ public class HuntTests
         Assert.Equal(BotAggressiveness.Aggressive, bot.BehaviourType);
         Assert.Equal(1 - 1f / bot.HealthMax, Play.Find(boar.name + "/HealthBar/Indicator").transform.localScale.x, 3);
 
+        gc.LootTheItem(ItemType.Sword);
+        gc.Equip(ItemType.Sword);
+        Play.Run("click FirstPersonCharacter Swing", "enter MeleeTrigger " + boar.name);
+        Assert.InRange(bot.HealthMax - 1 - bot.HealthCurrent, 3, 5);
+
         bot.GetHit(20);
         Play.Run("frames 2");
         Assert.Equal(bot.Scores, gc.scores);
