@@ -60,10 +60,6 @@ public class RecipeDetails : MonoBehaviour
     //Craft button
     public void Craft()
     {
-        if (recipe == null || recipe.ingredients == null)
-        {
-            return;
-        }
         foreach (CraftingIngredient ingredient in recipe.ingredients)
         {
             if (Held(ingredient.type) < ingredient.count)
