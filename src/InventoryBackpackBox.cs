@@ -114,7 +114,6 @@ public class InventoryBackpackBox : InventoryPanel
             InventoryBackpack.Instance.UpdateItemCount(type, invItem.count);
             
             invItem.usingType = ItemUsingType.Poot;
-            invItem.itemStats.usingType = ItemUsingType.Poot;
         }
     }
     public void UpdateItemCount(ItemType type, int count,bool a)
@@ -146,7 +145,6 @@ public class InventoryBackpackBox : InventoryPanel
             AddItemButton(invItem);
         }
         invItem.usingType = ItemUsingType.Poot;
-        invItem.itemStats.usingType = ItemUsingType.Poot;
     }
     public void GatherAllitem()
     {

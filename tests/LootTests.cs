@@ -57,11 +57,11 @@ public class LootTests
     public void ABoxTradesWithTheBackpackAndKeepsWhatIsLeftInIt()
     {
         GameController gc = Play.Started();
-        gc.LootTheItem(ItemType.Stone, 2);
+        gc.LootTheItem(ItemType.Berries, 2);
         Play.Run("enter FPSController Chest", "click GameController LootTheItem");
         Assert.True(Play.Find("BoxPanel").activeSelf);
         Assert.Equal(ItemUsingType.Loot, Box_pack.Instance.itemsDictionary[ItemType.Wood].usingType);
-        Assert.Equal(ItemUsingType.Poot, InventoryBackpackBox.Instance.itemsDictionary[ItemType.Stone].usingType);
+        Assert.Equal(ItemUsingType.Poot, InventoryBackpackBox.Instance.itemsDictionary[ItemType.Berries].usingType);
 
         Play.Run("click BoxGrid/WoodInventoryItem(Clone) ItemClick", "click BoxGrid/RopeInventoryItem(Clone) ItemClick");
         Assert.Equal(1, Play.Held(ItemType.Wood));
@@ -69,17 +69,22 @@ public class LootTests
         Assert.Equal(1, InventoryHotPanel.Instance.itemsDictionary[ItemType.Rope].count);
         Assert.False(Box_pack.Instance.itemsDictionary.ContainsKey(ItemType.Rope));
 
-        Play.Run("click BackpackBoxGrid/StoneInventoryItem(Clone) ItemClick", "click BackpackBoxGrid/StoneInventoryItem(Clone) ItemClick", "frames 1");
-        Assert.Equal(0, Play.Held(ItemType.Stone));
-        Assert.Equal(2, Box_pack.Instance.itemsDictionary[ItemType.Stone].count);
+        Play.Run("click BackpackBoxGrid/BerriesInventoryItem(Clone) ItemClick", "click BackpackBoxGrid/BerriesInventoryItem(Clone) ItemClick", "frames 1");
+        Assert.Equal(0, Play.Held(ItemType.Berries));
+        Assert.Equal(2, Box_pack.Instance.itemsDictionary[ItemType.Berries].count);
         Assert.Equal("2 / 4", Play.Find("BoxCount").GetComponent<Text>().text);
 
-        Play.Run("click FirstPersonCharacter CloseInventory");
+        Play.Run("click BoxGrid/BerriesInventoryItem(Clone) ItemClick", "click FirstPersonCharacter CloseInventory");
         Assert.False(Play.Find("BoxPanel").activeSelf);
         Assert.Empty(Box_pack.Instance.itemsDictionary);
         Assert.Empty(InventoryBackpackBox.Instance.itemsDictionary);
         LootItem chest = Play.Find("Chest").GetComponent<LootItem>();
-        Assert.Equal(new[] { "Wood 1", "Stone 2" }, chest.whatToLoot.Select(i => i.type + " " + i.count));
+        Assert.Equal(new[] { "Berries 1", "Wood 1" }, chest.whatToLoot.Select(i => i.type + " " + i.count));
+
+        // taken back, the berries are eaten again
+        gc.playerData.fulnessCurrent = 0;
+        Play.Run("click Backpack/BerriesInventoryItem(Clone) ItemClick");
+        Assert.Equal(10, gc.playerData.fulnessCurrent);
     }
 
     [Fact]
