@@ -51,7 +51,7 @@ public class TreeController : MonoBehaviour
             // amount is negative for damage. With treeHealthMax 5, five ChangeHealth(-1) calls
             // bring health to 0 and destroy the node.
             treeHealth += amount;
-            if (treeHealth <= 0)
+            if (treeHealth == 0)
             {
                 DestroyTree();
             }

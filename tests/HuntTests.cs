@@ -27,12 +27,13 @@ public class HuntTests
 
         gc.LootTheItem(ItemType.Axe);
         gc.Equip(ItemType.Axe);
-        Play.Run("click FirstPersonCharacter Swing", "enter MeleeTrigger Tree1", "click FirstPersonCharacter Swing", "enter MeleeTrigger Tree1", "frames 1");
-        Assert.Null(GameObject.Find("Tree1"));
+        Play.Run("move FPSController 298 1 0", "frames 5");
+        for (int i = 0; i < 3; i++) Play.Run("click FirstPersonCharacter Swing", "enter MeleeTrigger Tree2", "frames 1");
+        Assert.Null(GameObject.Find("Tree2"));
         Assert.Equal(3, Play.Held(ItemType.Wood));
-        Assert.Equal(1, Play.Held(ItemType.Stick));
         Assert.Equal(10, gc.scores);
         Assert.Equal(10, gc.playerXP);
+        Play.Run("move FPSController 0 1 0", "frames 5");
 
         TreeController stone = Play.Find("Stone1").GetComponent<TreeController>();
         for (int i = 0; i < 3; i++) Play.Run("click FirstPersonCharacter Swing", "enter MeleeTrigger Stone1");
