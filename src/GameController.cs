@@ -512,10 +512,10 @@ public class GameController : MonoBehaviour
     //Case3: If no objects were stored in lootsInRange (removes button)
     public void LootTheItem()
     {
-        if(lootsInRange.Where(l => l != null).Count() > 0) //something is under player for lootion
+        if(lootsInRange.Where(l => l != null && l.gameObject.activeInHierarchy).Count() > 0) //something is under player for lootion
         {
             LootItem li;
-			Collider col = lootsInRange.Where(l => l != null).FirstOrDefault();
+			Collider col = lootsInRange.Where(l => l != null && l.gameObject.activeInHierarchy).FirstOrDefault();
 
             li = col.GetComponent<LootItem>();
 

@@ -10,6 +10,7 @@ public class LootItem : MonoBehaviour {
     public int MaxSize = 5;
     public bool isRandomBox;
     public int RandomPercent = 2;
+    public SpawnItems spawnItems;
 
     public float slowRepeatRate = 1f;
     public bool hasRefreshingPeriod = true;
@@ -64,7 +65,9 @@ public class LootItem : MonoBehaviour {
 		if(!isFinite)
         {
             lootsCount--;
-			if(lootsCount <= 0)
+			if(lootsCount <= 0 && spawnItems != null)
+				spawnItems.SetActive(false);
+			else if(lootsCount <= 0)
 				Destroy(gameObject);
 		}
 	}

@@ -14,6 +14,7 @@ public class SpawnItems : MonoBehaviour
     private void Awake() {
         _respawnTimer = respawnTimerBase;
         LootItem l = itemGO.GetComponent<LootItem>();
+        l.spawnItems = this;
     }
 
     void Update() {

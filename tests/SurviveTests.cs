@@ -122,11 +122,12 @@ public class SurviveTests
         Assert.False(Play.Find("Hint").activeSelf);
         Assert.False(Play.Find("Phrase").activeSelf);
 
-        Play.Find("CoconutSpawn").GetComponent<SpawnItems>().SetActive(false);
-        Play.Run("frames 200");
+        Play.Run("enter FPSController Coconut", "click GameController LootTheItem", "exit FPSController Coconut", "frames 200");
         Assert.False(Play.Find("Coconut").activeSelf);
-        Play.Run("frames 150");
-        Assert.True(Play.Find("Coconut").activeSelf);
+        Play.Run("click GameController LootTheItem");
+        Assert.Equal(1, Play.Held(ItemType.Coconut));
+        Play.Run("frames 150", "enter FPSController Coconut", "click GameController LootTheItem");
+        Assert.Equal(2, Play.Held(ItemType.Coconut));
         Assert.Null(GameObject.Find("DeadFish"));
 
         Play.Run("click FaderRed StartFade", "frames 12");
