@@ -18,7 +18,7 @@ public class RecipeDetails : MonoBehaviour
         }
     }
 
-    public CraftingRecipe recipe;
+    private CraftingRecipe recipe;
     public Text recipeName;
     public GameObject ingredientItemPrefab;
     public Transform ingredientsGrid;
@@ -60,6 +60,10 @@ public class RecipeDetails : MonoBehaviour
     //Craft button
     public void Craft()
     {
+        if (recipe == null)
+        {
+            return;
+        }
         foreach (CraftingIngredient ingredient in recipe.ingredients)
         {
             if (Held(ingredient.type) < ingredient.count)

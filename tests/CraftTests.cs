@@ -25,6 +25,8 @@ public class CraftTests
         GameController gc = Play.Started();
         gc.LootTheItem(ItemType.Stick, 2);
         gc.LootTheItem(ItemType.Stone, 2);
+        Play.Run("click RecipeDetails Craft");
+        Assert.Equal(1, Play.Held(ItemType.Fists));
         Play.Run("click InventoryPanel SetActive true");
         RecipesWindow window = RecipesWindow.Instance;
         Assert.All(window.recipeItems, r => Assert.Equal(RecipeList.Main, r.craftingRecipe.recipeList));
