@@ -413,7 +413,10 @@ public static class GameScene
         BotSpawnPoint spawn = Place("SpawnPoint", 90, 0, 0, null, typeof(MeshRenderer), typeof(MeshFilter), typeof(BotSpawnPoint)).GetComponent<BotSpawnPoint>();
         spawn.MaxBotsInSpawnPoint = 3;
         spawn.RandomInstancePercent = 100;
-        Place("FishSpawnPoint", 0, -6, 90, null, typeof(BotSpawnPoint)).GetComponent<BotSpawnPoint>().RandomInstancePercent = 0;
+        Place("FishSpawnPoint", -300, -6, 0, null, typeof(BotSpawnPoint)).GetComponent<BotSpawnPoint>().RandomInstancePercent = 100;
+        BotSpawnPoint birds = Place("BirdSpawnPoint", 0, 0, -300, null, typeof(BotSpawnPoint)).GetComponent<BotSpawnPoint>();
+        birds.Type = BotType.Bird;
+        birds.RandomInstancePercent = 100;
         Trap trap = Place("Trap", 6, 0, -6, null, typeof(Rigidbody), typeof(BoxCollider), typeof(Trap)).GetComponent<Trap>();
         trap.GetComponent<Rigidbody>().useGravity = false;
         trap.p1 = Make("Jaw1", trap.transform).transform;

@@ -99,6 +99,11 @@ public class HuntTests
         BotSpawnPoint.Bots.Clear();
         Play.Run("move FPSController 89 1 0", "frames 100");
         Assert.Empty(BotSpawnPoint.Bots);
+
+        Play.Run("move FPSController 0 1 -200", "frames 60");
+        Assert.NotEmpty(BotSpawnPoint.Bots);
+        Assert.All(BotSpawnPoint.Bots, b => Assert.InRange(b.transform.position.y, 5, 10));
+        Assert.All(BotSpawnPoint.Bots, b => Assert.StartsWith("BotBird", b.name));
     }
 
     [Fact]
@@ -135,7 +140,7 @@ public class HuntTests
     }
 
     [Fact]
-    public void AggressiveBotsChaseAndBiteWhileHurtWeakOnesFlee()
+    public void AggressiveBotsChaseAndBite()
     {
         GameController gc = Play.Started();
         BotController wolf = Spawn("BotWolf", 10, 1, 0);
@@ -144,25 +149,23 @@ public class HuntTests
         wolf.transform.position = new Vector3(1, 1, 0);
         Play.Run("frames 2");
         Assert.Equal(100 - wolf.Damage, gc.playerData.healthCurrent, 0);
-
-        BotController bird = Spawn("BotBird", 10, 1, 0);
-        bird.GetHit(1);
-        Play.Run("frames 60");
-        Assert.Equal(BotAggressiveness.Flee, bird.BehaviourType);
-        Assert.True(bird.transform.position.x > 10);
     }
 
     [Fact]
-    public void FishStayUnderWaterAndFarBotsDespawn()
+    public void FishStayUnderWaterAndFleeWhenHurtWhileFarBotsDespawn()
     {
         Play.Started();
-        BotController fish = Spawn("BotFish", 0, 3, 30);
-        BotController far = Spawn("BotBear", 200, 1, 0);
-        BotSpawnPoint.Bots.Add(far.gameObject);
-        Play.Run("frames 2");
-        Assert.True(fish.transform.position.y <= fish.WaterHeight);
-        Assert.False(far);
-        Assert.DoesNotContain(far.gameObject, BotSpawnPoint.Bots);
+        GameObject boar = BotSpawnPoint.Bots[0];
+        Play.Run("move FPSController -200 1 0", "frames 60");
+        Assert.False(boar);
+        GameObject fish = Assert.Single(BotSpawnPoint.Bots);
+        Assert.StartsWith("BotFish", fish.name);
+
+        BotController bot = fish.GetComponent<BotController>();
+        Play.Run("move FPSController -290 1 0", "click FirstPersonCharacter Swing", "enter MeleeTrigger " + fish.name, "frames 60");
+        Assert.Equal(BotAggressiveness.Flee, bot.BehaviourType);
+        Assert.True(fish.transform.position.x < -300);
+        Assert.True(fish.transform.position.y <= bot.WaterHeight);
     }
 
     [Fact]
