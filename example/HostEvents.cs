@@ -26,6 +26,7 @@ public static class HostEvents
                 case "exit": Host.TriggerExit(Find(a[1]), Find(a[2])); return "";
                 case "move": Find(a[1]).transform.position = Vector(a); return "";
                 case "turn": Find(a[1]).transform.rotation = Quaternion.Euler(Vector(a)); return "";
+                case "slide": Find(a[1]).GetComponent<Slider>().value = Number(a[2]); return "";
                 case "axis": CrossPlatformInputManager.SetAxis(a[1], Number(a[2])); return "";
                 case "key": Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), a[1])); return "";
                 case "get": return Get(Find(a[1]), a[2]);

@@ -1,6 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class BuildTests
@@ -24,8 +23,7 @@ public class BuildTests
         Assert.Equal(Vector3.one, gc.btnCreator.transform.localScale);
         Assert.Equal("BWall", Play.Find("Creator").GetComponent<MeshFilter>().mesh.name);
 
-        Play.Find("BuildSlider").GetComponent<Slider>().value = 45;
-        Play.Run("move FPSController 10 1 0", "frames 1");
+        Play.Run("slide BuildSlider 45", "move FPSController 10 1 0", "frames 1");
         Assert.Equal(10, gc.creator.transform.position.x, 3);
         Assert.Equal(90, gc.creator.transform.eulerAngles.y, 3);
 
