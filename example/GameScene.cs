@@ -417,6 +417,8 @@ public static class GameScene
         BotSpawnPoint birds = Place("BirdSpawnPoint", 0, 0, -300, null, typeof(BotSpawnPoint)).GetComponent<BotSpawnPoint>();
         birds.Type = BotType.Bird;
         birds.RandomInstancePercent = 100;
+        Place("BotBorder", 0, 0, 0, "botBorder", typeof(BoxCollider));
+        Place("House", -5, 0, 0, "House", typeof(BoxCollider));
         Trap trap = Place("Trap", 6, 0, -6, null, typeof(Rigidbody), typeof(BoxCollider), typeof(Trap)).GetComponent<Trap>();
         trap.GetComponent<Rigidbody>().useGravity = false;
         trap.p1 = Make("Jaw1", trap.transform).transform;

@@ -42,6 +42,7 @@ public class BotController : MonoBehaviour
     private float deadTimer = 1.5f;
     float attackTimer;
     private bool canAttack = true;
+    private bool inHouse;
     private float wtmr, tmr, uwtmr;
     Transform pltr;
     private Quaternion tq;
@@ -249,7 +250,7 @@ public class BotController : MonoBehaviour
 
                                 attackTimer = attackTimer > 0 ? attackTimer - Time.deltaTime : 0;
 
-                                if (attackTimer == 0f) {
+                                if (attackTimer == 0f && !inHouse) {
                                     canAttack = true;
                                 }
                                 else {
@@ -397,7 +398,7 @@ public class BotController : MonoBehaviour
         }
         if (col.tag == "House")
         {
-            canAttack = false;
+            inHouse = true;
         }
     }
 
@@ -406,8 +407,12 @@ public class BotController : MonoBehaviour
         {
             if (col.tag == "botBorder" && Type!=BotType.Fish)
             {
-                uwtmr = 0f;
+                uwtmr = 0.01f;
             }
+        }
+        if (col.tag == "House")
+        {
+            inHouse = false;
         }
     }
     void OnCollisionEnter(Collision col) {

@@ -176,17 +176,17 @@ public class BotSpawnPoint : MonoBehaviour
                     {
                         if (type == BotType.Fish)
                         {
-                            g = Instantiate(Resources.Load("Bots/" + FishPrefabNames[UnityEngine.Random.Range(0, FishPrefabNames.Length)]), transform.position + new Vector3(0.0f, UnityEngine.Random.Range(transform.position.y + 2.0f, -3.0f), 0.0f), Quaternion.Euler(new Vector3(0.0f, UnityEngine.Random.Range(0, 359), 0.0f))) as GameObject;
+                            g = Instantiate(Resources.Load("Bots/" + FishPrefabNames[UnityEngine.Random.Range(0, FishPrefabNames.Length)]), transform.position + new Vector3(0.0f, UnityEngine.Random.Range(2.0f, -3.0f), 0.0f), Quaternion.Euler(new Vector3(0.0f, UnityEngine.Random.Range(0, 359), 0.0f))) as GameObject;
                         }
                         else
                         {
                             if (type == BotType.Ground)
                             {
-                                g = Instantiate(Resources.Load("Bots/" + PrefabNames[UnityEngine.Random.Range(0, PrefabNames.Length)]), transform.position + new Vector3(0.0f, transform.position.y + 1.0f, 0.0f), Quaternion.Euler(new Vector3(0.0f, UnityEngine.Random.Range(0, 359), 0.0f))) as GameObject;
+                                g = Instantiate(Resources.Load("Bots/" + PrefabNames[UnityEngine.Random.Range(0, PrefabNames.Length)]), transform.position + new Vector3(0.0f, 1.0f, 0.0f), Quaternion.Euler(new Vector3(0.0f, UnityEngine.Random.Range(0, 359), 0.0f))) as GameObject;
                             }
                             else if (type == BotType.Bird)
                             {
-                                g = Instantiate(Resources.Load("Bots/" + BirdPrefabNames[UnityEngine.Random.Range(0, BirdPrefabNames.Length)]), transform.position + new Vector3(0.0f, transform.position.y + UnityEngine.Random.Range(5.0f, 10.0f), 0.0f), Quaternion.Euler(new Vector3(0.0f, UnityEngine.Random.Range(0, 359), 0.0f))) as GameObject;
+                                g = Instantiate(Resources.Load("Bots/" + BirdPrefabNames[UnityEngine.Random.Range(0, BirdPrefabNames.Length)]), transform.position + new Vector3(0.0f, UnityEngine.Random.Range(5.0f, 10.0f), 0.0f), Quaternion.Euler(new Vector3(0.0f, UnityEngine.Random.Range(0, 359), 0.0f))) as GameObject;
                             }
                         }
 

@@ -79,7 +79,7 @@ public class Box_pack : InventoryPanel
 		item.type = type;
 
 		ItemStats itemStats = ItemsSetup.Instance.itemsDictionary [type];
-		var img = item.GetComponentInChildren<Image> ();
+		var img = item.GetComponentsInChildren<Image> ().First (child => child.gameObject != item.gameObject);
 		img.sprite = itemStats.inventoryItemSprite;
 
 
@@ -96,6 +96,7 @@ public class Box_pack : InventoryPanel
 					if (count [i] <= 0) {
 						itemsDictionary.Remove (type [i]);
 						Destroy (item.gameObject);
+						CurrentSize--;
 					}
 					item.count = count [i];
 				} else {
@@ -126,6 +127,7 @@ public class Box_pack : InventoryPanel
 			if (count <= 0) {
 				itemsDictionary.Remove (type);
 				Destroy (item.gameObject);
+				CurrentSize--;
 			}
 			item.count+=count;
 		}else if(CurrentSize<MaxSize){

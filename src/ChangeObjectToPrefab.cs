@@ -20,6 +20,7 @@ public class ChangeObjectToPrefab : MonoBehaviour {
 				go.name = prefab.name;
 				go.transform.parent = transform;
 				DestroyImmediate (objects [i].gameObject);
+				objects [i] = go.transform;
 			}
 			doIt = false;
 		}

@@ -23,7 +23,7 @@ public class Fishing : MonoBehaviour
     void Update()
     {
         rx = camtr.rotation.eulerAngles.x;
-        if (rx<-15 && rx>-60 || rx>45 && rx<60){
+        if (rx<345 && rx>300 || rx>45 && rx<60){
             fishingRodWeapon.ReleaseBow ();
 			tipCollider.enabled = false;
 			fishingRodWeapon.fishIsCaught = false;

@@ -338,8 +338,9 @@ public class GameController : MonoBehaviour
     private void LoadItem(ItemType it) //загрузить стак итемов в инвентарь из файла
     {
         int count = PlayerPrefs.HasKey("item" + ((int)it).ToString()) ? PlayerPrefs.GetInt("item" + ((int)it).ToString()) : 0;
+        int held = InventoryBackpack.Instance.itemsDictionary.ContainsKey(it) ? InventoryBackpack.Instance.itemsDictionary[it].count : 0;
 
-        for (int i = 0; i < count; i++)
+        for (int i = held; i < count; i++)
         {
             LootTheItem(it);
         }
@@ -369,11 +370,11 @@ public class GameController : MonoBehaviour
 
     public void Cook() //готовим
     {
-        bool yes = InventoryBackpack.Instance.itemsDictionary.ContainsKey(ItemType.Meat);
+        bool yes = InventoryBackpack.Instance.itemsDictionary.ContainsKey(ItemType.Meat) && InventoryBackpack.Instance.itemsDictionary[ItemType.Meat].count > 0;
         if (yes == true && canCook == true)
         {
             LootTheItem(ItemType.FriedMeat);
-            ConsumeItem(ItemType.Meat);
+            if (canloot) ConsumeItem(ItemType.Meat);
 
             weaponController.CloseInventory();
             sndFry.Play();
@@ -490,7 +491,7 @@ public class GameController : MonoBehaviour
     //Process loot trigger-collider collisions
     public void ProcessLoot(Collider other, bool isEnter)
     { 
-        btnLoot.SetActive(isEnter); //если под ним лут, то кнопка лутания появляется    
+        btnLoot.SetActive(isEnter || lootsInRange.Any(l => l != null && l != other)); //если под ним лут, то кнопка лутания появляется    
         if (isEnter)
         {
             if (!lootsInRange.Contains(other))

@@ -67,7 +67,7 @@ public class InventoryBackpackBox : InventoryPanel
         var item = Instantiate(itemPrefab).GetComponent<InventoryItem>();
         item.type = type;
         var stats = ItemsSetup.Instance.itemsDictionary[type];
-        var icon = item.GetComponentInChildren<Image>();
+        var icon = item.GetComponentsInChildren<Image>().First(img => img.gameObject != item.gameObject);
         icon.sprite = stats.inventoryItemSprite;
         return item;
 
@@ -160,7 +160,7 @@ public class InventoryBackpackBox : InventoryPanel
 
     public void UpdateItemsCount()
     {
-        var countTypes = itemsDictionary.Count;
+        var countTypes = GameController.Instance.playerData.counterGathered.Count;
         var fullItemsList = new List<ItemType>();
         for (int i = 0; i < countTypes; i++)
         {
@@ -180,7 +180,7 @@ public class InventoryBackpackBox : InventoryPanel
         foreach (var typeToUpd in diffCountTypes)
         {
             var count = GameController.Instance.playerData.counterGathered[(int)typeToUpd];
-            UpdateItemCount(typeToUpd, count);
+            UpdateItemCount(typeToUpd, count, true);
         }
     }
 }

@@ -9,7 +9,7 @@ public class InventoryItemNameRes : MonoBehaviour {
     ItemType it;
     public void UpdateName()
     {
-        if (!isInventory)
+        if (isInventory)
         {
             it = inv.type;
         }

@@ -7,7 +7,7 @@ public class LateUpdateScale : MonoBehaviour {
     void Awake() {
         sb = GetComponent<Scrollbar>();
     }
-    void Update()
+    void LateUpdate()
     {
         sb.size = 0;
     }

@@ -24,6 +24,6 @@ public class MapaPosition : MonoBehaviour {
     }
     // Update is called once per frame
     void Update () {
-        tr.localPosition = new Vector3(pltr.position.z * kx + cx, pltr.position.x * ky+cy, 0);
+        tr.localPosition = new Vector3(pltr.position.x * kx + cx, pltr.position.z * ky+cy, 0);
 	}
 }

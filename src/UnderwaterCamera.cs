@@ -72,7 +72,7 @@ public class UnderwaterCamera : MonoBehaviour
             rainPtcl.SetActive(true);
             RenderSettings.fogColor = fogColorOver;
             RenderSettings.fogDensity = fogDensityOver;
-            cam.clearFlags = CameraClearFlags.Nothing;
+            cam.clearFlags = CameraClearFlags.Skybox;
             isUnder = false; 
             foreach (GameObject A in barOxygenObjects)
             {

@@ -140,7 +140,7 @@ public class BuildTests
         Assert.Null(GameObject.Find("MapPart1"));
 
         Play.Run("move FPSController 20 1 40", "frames 1");
-        Assert.Equal(new Vector3(40 * -0.54473686f - 88, 20 * 0.54210526f + 43.5f, 0).ToString(), Play.Find("Marker").transform.localPosition.ToString());
+        Assert.Equal(new Vector3(20 * -0.54473686f - 88, 40 * 0.54210526f + 43.5f, 0).ToString(), Play.Find("Marker").transform.localPosition.ToString());
 
         Play.Load();
         Play.Run("frames 1");

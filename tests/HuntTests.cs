@@ -100,9 +100,9 @@ public class HuntTests
         Play.Run("move FPSController 89 1 0", "frames 100");
         Assert.Empty(BotSpawnPoint.Bots);
 
-        Play.Run("move FPSController 0 1 -200", "frames 60");
+        Play.Run("move BirdSpawnPoint 0 20 -300", "move FPSController 0 1 -200", "frames 60");
         Assert.NotEmpty(BotSpawnPoint.Bots);
-        Assert.All(BotSpawnPoint.Bots, b => Assert.InRange(b.transform.position.y, 5, 10));
+        Assert.All(BotSpawnPoint.Bots, b => Assert.InRange(b.transform.position.y, 25, 30));
         Assert.All(BotSpawnPoint.Bots, b => Assert.StartsWith("BotBird", b.name));
     }
 
@@ -149,6 +149,14 @@ public class HuntTests
         wolf.transform.position = new Vector3(1, 1, 0);
         Play.Run("frames 2");
         Assert.Equal(100 - wolf.Damage, gc.playerData.healthCurrent, 0);
+
+        Play.Run("enter BotWolf(Clone) House", "frames 100");
+        Assert.Equal(100 - wolf.Damage, gc.playerData.healthCurrent, 0);
+        Play.Run("exit BotWolf(Clone) House", "frames 2");
+        Assert.Equal(100 - 2 * wolf.Damage, gc.playerData.healthCurrent, 0);
+
+        Play.Run("exit BotWolf(Clone) BotBorder", "frames 155");
+        Assert.False(wolf);
     }
 
     [Fact]
@@ -198,7 +206,7 @@ public class HuntTests
 
         Play.Run("turn FirstPersonCharacter 0 0 0", "click FirstPersonCharacter Swing", "enter RodTip WaterProDaytime", "frames 350");
         Assert.True(pole.fishIsCaught);
-        Play.Run("turn FirstPersonCharacter 50 0 0", "frames 1");
+        Play.Run("turn FirstPersonCharacter -30 0 0", "frames 1");
         Assert.Equal(1, Play.Held(ItemType.Fish));
 
         Play.Run("turn FirstPersonCharacter 0 0 0", "click FirstPersonCharacter Swing", "enter RodTip WaterProDaytime", "frames 350",

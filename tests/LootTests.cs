@@ -100,6 +100,27 @@ public class LootTests
         Assert.Equal(4, Box_pack.Instance.CurrentSize);
         Assert.Equal(1, Play.Held(ItemType.Flint));
         Assert.Equal(Color.red, Play.Find("BoxCount").GetComponent<Text>().color);
+
+        Box_pack.Instance.UpdateItemCount(ItemType.Stone, 0);
+        Box_pack.Instance.UpdateItemCount(new[] { ItemType.Iron }, new[] { 0 });
+        Assert.Equal(2, Box_pack.Instance.CurrentSize);
+
+        gc.playerData.counterGathered = new int[(int)ItemType.Flint + 1].ToList();
+        gc.playerData.counterGathered[(int)ItemType.Fists] = 1;
+        gc.playerData.counterGathered[(int)ItemType.Flint] = 3;
+        gc.playerData.counterGathered[(int)ItemType.Wood] = 2;
+        Play.Run("click BackpackBoxGrid UpdateItemsCount");
+        Assert.Equal(3, InventoryBackpackBox.Instance.itemsDictionary[ItemType.Flint].count);
+        Assert.Equal(2, InventoryBackpackBox.Instance.itemsDictionary[ItemType.Wood].count);
+
+        // an item's icon is its child image, and its name label reads the item
+        Assert.Equal("Wood", InventoryBackpackBox.Instance.InstantiateItem(ItemType.Wood).transform.GetChild(0).GetComponent<Image>().sprite.name);
+        Assert.Equal("Wood", Box_pack.Instance.InstantiateItem(ItemType.Wood).transform.GetChild(0).GetComponent<Image>().sprite.name);
+        InventoryItemNameRes label = new GameObject("Label", typeof(Text), typeof(InventoryItemNameRes)).GetComponent<InventoryItemNameRes>();
+        label.inv = InventoryBackpack.Instance.itemsDictionary[ItemType.Flint];
+        label.isInventory = true;
+        Play.Run("frames 1");
+        Assert.Equal("Flint", label.GetComponent<Text>().text);
     }
 
     [Fact]

@@ -20,9 +20,11 @@ public class StartTests
         Assert.Contains("HealthText: 100/100\n", screen);
         Assert.True(Play.Find("Tutor").activeSelf);
 
+        Play.Run("click GameController SaveAllItems");
         Play.Load();
         Play.Run("frames 5", "click GameController OpenTutor");
         Assert.False(Play.Find("Intro").activeSelf);
         Assert.False(Play.Find("Tutor").activeSelf);
+        Assert.Equal(1, Play.Held(ItemType.Fists));
     }
 }

@@ -106,7 +106,7 @@ public class SurviveTests
         Assert.False(Play.Find("Rain").activeSelf);
         Play.Run("move FPSController 0 1 0", "frames 1");
         Assert.Equal(0.005f, RenderSettings.fogDensity);
-        Assert.Equal(CameraClearFlags.Nothing, Camera.main.clearFlags);
+        Assert.Equal(CameraClearFlags.Skybox, Camera.main.clearFlags);
 
         Play.Run("enter ColdZone FPSController");
         Assert.Equal(1, gc.playerData.WarmResistance);

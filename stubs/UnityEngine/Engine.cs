@@ -97,6 +97,7 @@ namespace UnityEngine
             }
             foreach (Routine r in routines.ToList())
                 if (r.owner && r.owner.gameObject.activeInHierarchy && Time.time >= r.until) Resume(r);
+            foreach (Behaviour b in all) if (Live(b) && b.started) Send(b, "LateUpdate");
             Input.EndFrame();
             inFrame = false;
             EndOfFrame();
