@@ -144,18 +144,19 @@ public class HuntTests
     {
         GameController gc = Play.Started();
         BotController wolf = Spawn("BotWolf", 10, 1, 0);
+        wolf.name = "Wolf";
         Play.Run("frames 60");
         Assert.True(wolf.transform.position.x < 10);
         wolf.transform.position = new Vector3(1, 1, 0);
         Play.Run("frames 2");
         Assert.Equal(100 - wolf.Damage, gc.playerData.healthCurrent, 0);
 
-        Play.Run("enter BotWolf(Clone) House", "frames 100");
+        Play.Run("enter Wolf House", "frames 100");
         Assert.Equal(100 - wolf.Damage, gc.playerData.healthCurrent, 0);
-        Play.Run("exit BotWolf(Clone) House", "frames 2");
+        Play.Run("exit Wolf House", "frames 2");
         Assert.Equal(100 - 2 * wolf.Damage, gc.playerData.healthCurrent, 0);
 
-        Play.Run("exit BotWolf(Clone) BotBorder", "frames 155");
+        Play.Run("exit Wolf BotBorder", "frames 155");
         Assert.False(wolf);
     }
 
