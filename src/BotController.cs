@@ -43,7 +43,7 @@ public class BotController : MonoBehaviour
     float attackTimer;
     private bool canAttack = true;
     private bool inHouse;
-    private float wtmr, tmr, uwtmr;
+    private float turnAwayTimer, stateTimer, outsideBorderTimer;
     Transform pltr;
     private Quaternion tq;
     AudioSource sound;
@@ -89,9 +89,9 @@ public class BotController : MonoBehaviour
 
 
 
-    private void ChangeState(BotState a) {
+    private void ChangeState(BotState state) {
 
-        State = a;
+        State = state;
         if (WithAnimation) {
             if (State == BotState.Idle) {
                 if (IsAnimation) {
@@ -154,8 +154,8 @@ public class BotController : MonoBehaviour
         if (GameController.Instance.playerData.gameState == GameState.Play) {
             if (isAlive) {
                 if (HealthCurrent > 0) {
-                    uwtmr = uwtmr > 0 ? uwtmr + Time.deltaTime : 0;
-                    if (uwtmr > 3)
+                    outsideBorderTimer = outsideBorderTimer > 0 ? outsideBorderTimer + Time.deltaTime : 0;
+                    if (outsideBorderTimer > 3)
                     {
                         if (BotSpawnPoint.Bots.Contains(gameObject))
                             BotSpawnPoint.Bots.Remove(gameObject);
@@ -189,12 +189,12 @@ public class BotController : MonoBehaviour
                         transform.rotation = Quaternion.Euler(new Vector3(0f, transform.rotation.eulerAngles.y + turnSpeed * Time.deltaTime, 0f));
                         transform.position += transform.forward * runSpeed * 2.5f * Time.deltaTime;
                     }
-                    wtmr = wtmr > 0 ? wtmr - Time.deltaTime : 0;
+                    turnAwayTimer = turnAwayTimer > 0 ? turnAwayTimer - Time.deltaTime : 0;
 
-                    if (wtmr == 0f) {
-                        tmr += Time.deltaTime;
-                        if (tmr > 2) {
-                            tmr = 0;
+                    if (turnAwayTimer == 0f) {
+                        stateTimer += Time.deltaTime;
+                        if (stateTimer > 2) {
+                            stateTimer = 0;
                             int r = Random.Range(0, 10);
                             if (r == 1) {
                                 if (Type != BotType.Smiley) {
@@ -213,8 +213,8 @@ public class BotController : MonoBehaviour
                             }
                         }
                         if (CurrentDistance < DistanceToFollow) {
-                            if (wtmr == 0f && pltr.position.y < (WaterHeight - 0.5f)) {
-                                wtmr = 5f;
+                            if (turnAwayTimer == 0f && pltr.position.y < (WaterHeight - 0.5f)) {
+                                turnAwayTimer = 5f;
                                 turnSpeed = 0;
                                 tq = transform.rotation;
                                 transform.rotation = Quaternion.Euler(new Vector3(0f, tq.eulerAngles.y + 180, 0f));
@@ -382,14 +382,14 @@ public class BotController : MonoBehaviour
     void OnTriggerEnter(Collider col) {
         if (col.tag != "Player" && HealthCurrent > 0) {
             if (col.tag == "Water" && Type != BotType.Fish) {
-                wtmr = 5f;
+                turnAwayTimer = 5f;
                 turnSpeed = 0;
                 tq = transform.rotation;
                 transform.rotation = Quaternion.Euler(new Vector3(0f, tq.eulerAngles.y + 180, 0f));
             }
             else
             if (!WithAnimation && Type != BotType.Smiley) {
-                wtmr = 5f;
+                turnAwayTimer = 5f;
                 turnSpeed = 0;
                 tq = transform.rotation;
                 transform.rotation = Quaternion.Euler(new Vector3(0f, tq.eulerAngles.y + 180 + Random.Range(-50, 50), 0f));
@@ -407,7 +407,7 @@ public class BotController : MonoBehaviour
         {
             if (col.tag == "botBorder" && Type!=BotType.Fish)
             {
-                uwtmr = 0.01f;
+                outsideBorderTimer = 0.01f;
             }
         }
         if (col.tag == "House")
@@ -416,8 +416,8 @@ public class BotController : MonoBehaviour
         }
     }
     void OnCollisionEnter(Collision col) {
-        if (!WithAnimation && Type != BotType.Smiley && wtmr == 0f) {
-            wtmr = 3f;
+        if (!WithAnimation && Type != BotType.Smiley && turnAwayTimer == 0f) {
+            turnAwayTimer = 3f;
             turnSpeed = 0;
 
             tq = transform.rotation;

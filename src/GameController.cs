@@ -903,7 +903,7 @@ public class GameController : MonoBehaviour
         PlayerPrefs.SetString("tutor", "true");
         Debug.Log("DELETOOL");
         PlayerPrefs.SetInt("t", 1);
-        cccrtb = true;
+        reloadScene = true;
     }
 
     private void ClearItem(ItemType it)
@@ -957,8 +957,8 @@ public class GameController : MonoBehaviour
     #endregion
 
     //Scene reload timer started by Replay
-    private bool cccrtb = false;
-    private float cccrt = 0;
+    private bool reloadScene = false;
+    private float reloadTimer = 0;
 
     private void Awake()
     {
@@ -1009,14 +1009,14 @@ public class GameController : MonoBehaviour
         //switch aggro status
         AgreessionControl();
 
-        if (cccrtb == true)
+        if (reloadScene == true)
         {
-            cccrt += Time.unscaledDeltaTime;
-            if (cccrt > 0.7f)
+            reloadTimer += Time.unscaledDeltaTime;
+            if (reloadTimer > 0.7f)
             {
                 Application.LoadLevel("game");
                 Time.timeScale = 1;
-                cccrtb = false;
+                reloadScene = false;
             }
         }
 
