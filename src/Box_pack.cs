@@ -59,7 +59,7 @@ public class Box_pack : InventoryPanel
 		}
 	}
 
-	public void RemoveItem(ItemType type, bool a)
+	public void RemoveItem(ItemType type, bool wholeStack)
 	{
 		if(itemsDictionary.ContainsKey(type) == true)
 		{

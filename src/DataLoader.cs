@@ -8,7 +8,7 @@ public class DataLoader : MonoBehaviour {
 	string[] strLine;
 	int k;
 	int t;
-	bool b;
+	bool loading;
 
 
 	void Awake () {
@@ -16,14 +16,14 @@ public class DataLoader : MonoBehaviour {
 
 	void Update () {
 
-		if (!b) {
+		if (!loading) {
 			t++;
 			if (t > 10) {
-				b = true;
+				loading = true;
 			}
 		}
 
-		if (b) {
+		if (loading) {
 			k++;
 			if (k == 10) {
 				TextAsset txtPot = Resources.Load ("Data/CraftData") as TextAsset;

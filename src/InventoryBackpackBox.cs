@@ -52,7 +52,7 @@ public class InventoryBackpackBox : InventoryPanel
             Destroy(invItem.gameObject);
         }
     }
-    public void RemoveItem(ItemType type,bool a)
+    public void RemoveItem(ItemType type, bool wholeStack)
     {
         if (itemsDictionary.ContainsKey(type))
         {
@@ -116,7 +116,7 @@ public class InventoryBackpackBox : InventoryPanel
             invItem.usingType = ItemUsingType.Poot;
         }
     }
-    public void UpdateItemCount(ItemType type, int count,bool a)
+    public void UpdateItemCount(ItemType type, int count, bool setCount)
     {
         InventoryItem invItem;
         if (itemsDictionary.ContainsKey(type))

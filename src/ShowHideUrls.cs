@@ -6,21 +6,21 @@ public class ShowHideUrls : MonoBehaviour
     public GameObject[] menu;
     public GameObject btn1;
     public GameObject btn2;
-    private bool b;
+    private bool anyMenuActive;
 
     private void Update()
     {
-        b = false;
+        anyMenuActive = false;
 
         for (int i = 0; i < menu.Length; i++)
         {
             if (menu[i].activeSelf)
             {
-                b = true;
+                anyMenuActive = true;
             }
         }
 
-        if(b == true)
+        if(anyMenuActive == true)
         {
             if (btn1.activeSelf == false)
             {

@@ -17,11 +17,11 @@ public class StatBar : MonoBehaviour
         indicatorImage.color = barColor;
     }
 
-    public void SetCurrent(int a)
+    public void SetCurrent(int value)
     {
-        if (a < 0) { pcur = 0; }
-        else if (a > pmax) { pcur = pmax; }
-        else { pcur = a; }
+        if (value < 0) { pcur = 0; }
+        else if (value > pmax) { pcur = pmax; }
+        else { pcur = value; }
 
         dx = (float)pcur / (float)pmax;
         if (dx > 1)
@@ -30,9 +30,9 @@ public class StatBar : MonoBehaviour
             dx = 0f;
         indicatorImage.fillAmount = dx;
     }
-    public void SetMax(int a) { 
-        if(a>0)
-            pmax = a; 
+    public void SetMax(int value) { 
+        if(value>0)
+            pmax = value; 
     }
 
     private void Update()

@@ -14,11 +14,11 @@ public class Trap : MonoBehaviour {
     /// <summary>
     /// Marks the trap as sprung, which blocks a second catch and starts the countdown in Update.
     /// </summary>
-    private bool b = false;
+    private bool sprung = false;
 
 	void Update () 
     {
-        if (b)
+        if (sprung)
         {
             life -= Time.deltaTime;
             if (life < 0)
@@ -29,14 +29,14 @@ public class Trap : MonoBehaviour {
 	}
     void OnTriggerEnter(Collider col)
     {
-        if (b==false && col.CompareTag("Animal"))
+        if (sprung==false && col.CompareTag("Animal"))
         {
             col.GetComponent<BotController>().HealthCurrent = 0;
             GameObject.Find("sndTrap").GetComponent<AudioSource>().Play(); 
             GetComponent<Rigidbody>().AddForce(0, 60, 0);
             p1.Rotate(-90, 0, 0);
             p2.Rotate(90, 0, 0);
-            b = true; 
+            sprung = true; 
         }
         
     }
