@@ -23,7 +23,7 @@ public class BotHealthBar : MonoBehaviour
     {
         if (BarRenderer.isVisible)
         {
-            Percent = (float)Bot.HealthCurrent / (float)Bot.HealthMax;
+            Percent = (float)Bot.HealthCurrent / Bot.HealthMax;
             BarIndicatorTransform.localScale = new Vector3(Percent, BarIndicatorTransform.localScale.y, BarIndicatorTransform.localScale.z);
 
             BarBackTransform.localScale = new Vector3(1 - Percent, BarIndicatorTransform.localScale.y, BarIndicatorTransform.localScale.z);

@@ -17,7 +17,7 @@ public class HealthBarResources : MonoBehaviour {
 			bar.SetActive (false);
 		}
 		else if(res != null) {
-			ind.fillAmount = (float)res.treeHealth / (float)res.treeHealthMax;
+			ind.fillAmount = (float)res.treeHealth / res.treeHealthMax;
 		}else{
 			t = 0;
 		}

@@ -21,7 +21,7 @@ public class PlayerData : MonoBehaviour {
     private float energyRegenModifier {
         get {
             if (energyRegenStore == 0) {
-                energyRegenStore = (float)energyRegenPerSecond * Time.fixedDeltaTime;
+                energyRegenStore = energyRegenPerSecond * Time.fixedDeltaTime;
             }
             return energyRegenStore;
         }
@@ -33,7 +33,7 @@ public class PlayerData : MonoBehaviour {
     private float fulnessRegenModifier {
         get {
             if (fulnessRegenStore == 0) {
-                fulnessRegenStore = (float)fulnessRegenPerSecond * Time.fixedDeltaTime;
+                fulnessRegenStore = fulnessRegenPerSecond * Time.fixedDeltaTime;
             }
             return fulnessRegenStore;
         }
@@ -50,7 +50,7 @@ public class PlayerData : MonoBehaviour {
     private float oxygenUnderRegenModifier {
         get {
             if (oxygenUnderRegenStore == 0) {
-                oxygenUnderRegenStore = (float)oxygenUnderRegenPerSecond * Time.fixedDeltaTime;
+                oxygenUnderRegenStore = oxygenUnderRegenPerSecond * Time.fixedDeltaTime;
             }
             return oxygenUnderRegenStore;
         }
@@ -59,7 +59,7 @@ public class PlayerData : MonoBehaviour {
     private float oxygenOverRegenModifier {
         get {
             if (oxygenOverRegenStore == 0) {
-                oxygenOverRegenStore = (float)oxygenOverRegenPerSecond * Time.fixedDeltaTime;
+                oxygenOverRegenStore = oxygenOverRegenPerSecond * Time.fixedDeltaTime;
             }
             return oxygenOverRegenStore;
         }
@@ -69,7 +69,7 @@ public class PlayerData : MonoBehaviour {
     private float waterRegenModifier {
         get {
             if (waterRegenStore == 0) {
-                waterRegenStore = (float)waterRegenPerSecond * Time.fixedDeltaTime;
+                waterRegenStore = waterRegenPerSecond * Time.fixedDeltaTime;
             }
             return waterRegenStore;
         }

@@ -23,7 +23,7 @@ public class StatBar : MonoBehaviour
         else if (value > pmax) { pcur = pmax; }
         else { pcur = value; }
 
-        dx = (float)pcur / (float)pmax;
+        dx = (float)pcur / pmax;
         if (dx > 1)
             dx = 1f;
         else if (dx < 0)
@@ -37,7 +37,7 @@ public class StatBar : MonoBehaviour
 
     private void Update()
     {
-        dx = (float)pcur / (float)pmax;
+        dx = (float)pcur / pmax;
         if (dx > 1) dx = 1f;
         else if (dx < 0) dx = 0f;
         indicatorImage.fillAmount = dx;

@@ -21,7 +21,7 @@ public class TextXP : MonoBehaviour
     {
         // For example, with a previous threshold of 100, a next threshold of 200 and 150 XP,
         // (150-100)/(200-100) gives 0.5, a half-full bar.
-        ind.fillAmount = (float)(gc.playerXP-gc.playerXPtogetLVLprev)/(float)(gc.playerXPtogetLVL-gc.playerXPtogetLVLprev);
+        ind.fillAmount = (float)(gc.playerXP-gc.playerXPtogetLVLprev)/(gc.playerXPtogetLVL-gc.playerXPtogetLVLprev);
         txt.text = gc.playerXP.ToString() + "/" + gc.playerXPtogetLVL.ToString();
 	}
 }
