@@ -148,13 +148,12 @@ public class BotSpawnPoint : MonoBehaviour
             d = Vector3.Distance(pltr.position, transform.position);
             if (d > MinInstanceDistance && d < MaxInstanceDistance)
             {
-                int c1 = bots.Count;
-                int c2 = Bots.Count;
+                int count = bots.Count;
                 
-                if (c2 < MaxBotsInSpawnPoint)
+                if (Bots.Count < MaxBotsInSpawnPoint)
                 {                    
                     md = 99999.0f;
-                    for (int i = 0; i < c1; i++)
+                    for (int i = 0; i < count; i++)
                     {
                         if (bots[i] != null)
                         {
@@ -168,7 +167,7 @@ public class BotSpawnPoint : MonoBehaviour
                         {
                             bots.RemoveAt(i);
                             i--;
-                            c1--;
+                            count--;
                         }                       
                     }
 

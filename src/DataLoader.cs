@@ -26,8 +26,8 @@ public class DataLoader : MonoBehaviour {
 		if (loading) {
 			k++;
 			if (k == 10) {
-				TextAsset txtPot = Resources.Load ("Data/CraftData") as TextAsset;
-				strLines = txtPot.text.Split ('\n');
+				TextAsset craftData = Resources.Load ("Data/CraftData") as TextAsset;
+				strLines = craftData.text.Split ('\n');
 				recipes = new CraftingRecipe[strLines.Length]; 
 
 				for (int i = 0; i < recipes.Length; i++) {

@@ -239,8 +239,7 @@ public class GameController : MonoBehaviour
         playerXPtogetLVLprev = (int)((playerLVL - 1) * Mathf.Sqrt(playerLVL-1)) * 75;
         scores = PlayerPrefs.HasKey("scores") ? PlayerPrefs.GetInt("scores") : 0;
 
-        float daytimeload = PlayerPrefs.HasKey("daytime") ? PlayerPrefs.GetFloat("daytime") : 0;
-        daynight.time = daytimeload;
+        daynight.time = PlayerPrefs.HasKey("daytime") ? PlayerPrefs.GetFloat("daytime") : 0;
 
         //Load all items
         foreach (ItemType type in System.Enum.GetValues(typeof(ItemType)))
@@ -297,7 +296,6 @@ public class GameController : MonoBehaviour
         PlayerPrefs.SetFloat("daytime", GameObject.Find("DayNightSurvival").GetComponent<DayNightSurvival>().time);
 
 
-        int count = 0;
         //Save all items
         foreach (ItemType type in System.Enum.GetValues(typeof(ItemType)))
         {
@@ -370,8 +368,7 @@ public class GameController : MonoBehaviour
 
     public void Cook() //готовим
     {
-        bool yes = InventoryBackpack.Instance.itemsDictionary.ContainsKey(ItemType.Meat) && InventoryBackpack.Instance.itemsDictionary[ItemType.Meat].count > 0;
-        if (yes == true && canCook == true)
+        if (InventoryBackpack.Instance.itemsDictionary.ContainsKey(ItemType.Meat) && InventoryBackpack.Instance.itemsDictionary[ItemType.Meat].count > 0 && canCook == true)
         {
             LootTheItem(ItemType.FriedMeat);
             if (canloot) ConsumeItem(ItemType.Meat);

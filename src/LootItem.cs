@@ -21,8 +21,7 @@ public class LootItem : MonoBehaviour {
     void Start() {
         if ((isFinite)&&(isRandomBox))
         {
-            int whatToLootLenght = UnityEngine.Random.Range(0, 4);
-            whatToLoot = new CraftingIngredient[whatToLootLenght];
+            whatToLoot = new CraftingIngredient[UnityEngine.Random.Range(0, 4)];
             for(int i = 0; i < whatToLoot.Length; i++)
             {
                 whatToLoot[i] = new CraftingIngredient();

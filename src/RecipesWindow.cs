@@ -119,7 +119,6 @@ public class RecipesWindow : MonoBehaviour
                 }
             }
             var colors = rItem.button.colors;
-            Sprite curTxt = rItem.GetComponent<Image>().sprite;
             colors.normalColor = result ? activeColor : inactiveColor;
             colors.highlightedColor = colors.normalColor;
             rItem.button.colors = colors;

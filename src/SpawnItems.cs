@@ -13,8 +13,7 @@ public class SpawnItems : MonoBehaviour
 
     private void Awake() {
         _respawnTimer = respawnTimerBase;
-        LootItem l = itemGO.GetComponent<LootItem>();
-        l.spawnItems = this;
+        itemGO.GetComponent<LootItem>().spawnItems = this;
     }
 
     void Update() {
