@@ -90,7 +90,7 @@ public class Box_pack : InventoryPanel
 	{
 		InventoryItem item;
 		for (int i = 0; i < type.Length; i++) {
-			if (type [i] != 0) {
+			if (type [i] != ItemType.Fists) {
 				if (itemsDictionary.ContainsKey (type [i])) {
 					item = itemsDictionary [type [i]];
 					if (count [i] <= 0) {
