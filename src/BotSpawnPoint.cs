@@ -92,7 +92,7 @@ public class BotSpawnPoint : MonoBehaviour
     private Transform pltr;
     private Transform wtrtr;
     private float d;
-    private float md;
+    private float nearestDistance;
     private float t;
     public BotType Type = BotType.Ground; // fish bird or ground
     public List<GameObject> bots;
@@ -152,15 +152,15 @@ public class BotSpawnPoint : MonoBehaviour
                 
                 if (Bots.Count < MaxBotsInSpawnPoint)
                 {                    
-                    md = 99999.0f;
+                    nearestDistance = 99999.0f;
                     for (int i = 0; i < count; i++)
                     {
                         if (bots[i] != null)
                         {
                             d = Vector3.Distance(bots[i].transform.position, transform.position);
-                            if (d > 0.001f && d < md)
+                            if (d > 0.001f && d < nearestDistance)
                             {
-                                md = d;
+                                nearestDistance = d;
                             }
                         }
                         else
@@ -171,7 +171,7 @@ public class BotSpawnPoint : MonoBehaviour
                         }                       
                     }
 
-                    if (md > 8.0f)
+                    if (nearestDistance > 8.0f)
                     {
                         if (type == BotType.Fish)
                         {

@@ -10,9 +10,9 @@ public class Creator : MonoBehaviour {
 
 	GameController gc;
 
-	float tk;
-	float tkr;
-	MeshFilter rend;
+	float gridStep;
+	float rotationStep;
+	MeshFilter meshFilter;
 
 	UnityEngine.UI.Slider slide;
 
@@ -22,9 +22,9 @@ public class Creator : MonoBehaviour {
 		gc.btnCreator.transform.localScale = new Vector3 (0, 0, 0);
 		gc.Slider.transform.localScale = new Vector3 (0, 0, 0);
 		fbGridSize = gc.fbGridSize;
-		tk = fbGridSize * 2f;
-		tkr = 45f;
-		rend = GetComponent<MeshFilter> ();
+		gridStep = fbGridSize * 2f;
+		rotationStep = 45f;
+		meshFilter = GetComponent<MeshFilter> ();
 		slide = GameController.Instance.Slider.GetComponent<UnityEngine.UI.Slider>();
 	}
 
@@ -34,7 +34,7 @@ public class Creator : MonoBehaviour {
 
 	void UpdateObj(ItemType it, Transform tr, int k = 2)
 	{
-		tk = fbGridSize * k;
+		gridStep = fbGridSize * k;
 
 		tr.eulerAngles = new Vector3 (offsetRotation.x, slide.value * 2 + offsetRotation.y, offsetRotation.z);
 		tr.position = new Vector3 (target.position.x, target.position.y, target.position.z);
@@ -44,7 +44,7 @@ public class Creator : MonoBehaviour {
 
 	public void UpdateObj2(GameObject obj)
 	{
-		rend.mesh = obj.GetComponent<ReferenceOnMeshFilter> ().Mesh.mesh;
+		meshFilter.mesh = obj.GetComponent<ReferenceOnMeshFilter> ().Mesh.mesh;
 		transform.localScale = obj.transform.localScale;
 		transform.rotation = obj.transform.rotation;
 
@@ -62,7 +62,7 @@ public class Creator : MonoBehaviour {
 		switch (it) {
 		case ItemType.BStair:
 			tr.position += new Vector3 (0, 0.2f, 0);
-			tr.rotation = Quaternion.Euler (0, Mathf.Round (plrtr.rotation.eulerAngles.y / tkr) * tkr + 90f, 0);
+			tr.rotation = Quaternion.Euler (0, Mathf.Round (plrtr.rotation.eulerAngles.y / rotationStep) * rotationStep + 90f, 0);
 			break;
 		case ItemType.BTable:
 		case ItemType.BTableW:
